@@ -92,6 +92,12 @@ public class CheatCodeCs : MonoBehaviour {
 			// input.
 			if(GUI.Button(ResolutionHelper(new Rect(200f,100f,100f,50f)),"Submit")&&mstr_enter_number.Length>0)
 			{
+				// A whole number entered becomes the best score.
+				int iScore;
+				if(int.TryParse(mstr_enter_number,out iScore))
+				{
+					PlayerPrefs.SetInt("BESTSCORE",iScore);
+				}
 				mb_EnableCheatCode=false;
 				mb_diaplayWrongUser=false;
 				CustomTimerobj=null;

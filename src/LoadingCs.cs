@@ -11,9 +11,6 @@ public class LoadingCs : MonoBehaviour {
 
 	IEnumerator Start()
 	{
-		// DeleteAll runs first, so the NOADS read below is always 0 and the stored value becomes
-		// 1.
-		PlayerPrefs.DeleteAll ();
 		enableBar = false;
 		PlayerPrefs.SetInt ("NOADS", PlayerPrefs.GetInt ("NOADS") + 1);
 		asyn = Application.LoadLevelAsync ("Hypertrip");

@@ -1,0 +1,5 @@
+public enum E_THEME
+{
+	e_Classic,
+	e_GraveYard
+}
