@@ -114,6 +114,7 @@ public class ButtonColorAnimation : MonoBehaviour {
 		else if(Input.GetMouseButtonUp(0))
 		{
 			changeColor(false);
+			if(_isSprite) changeSprite(false) ;
 			Ray oCamRay = _OrthographicCamera.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(oCamRay,out hit,Mathf.Infinity))
 			{
