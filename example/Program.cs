@@ -209,7 +209,7 @@ public static class Scenes
 		main.gameObject.AddComponent<CameraRotation>().PlayerScript = run;
 		main.gameObject.AddComponent<iOS_CameraAspetFix>();
 		GameObject background = Add("Background", 0, 0, 5, null);
-		background.AddComponent<MeshRenderer>().sharedMaterial = bgMat;
+		background.AddComponent<MeshRenderer>().material = bgMat;
 		background.AddComponent<ParallaxScroll>();
 		Add("CheatCode", 0, 0, 0, null).AddComponent<CheatCodeCs>();
 

@@ -261,7 +261,7 @@ namespace UnityEngine
 					StopAll(b);
 				if (b.awoken)
 					SetLive(b);
-				else if (inFrame && g.activeInHierarchy)
+				else if ((inFrame || Time.frameCount > 0) && g.activeInHierarchy)
 					Wake(b);
 			}
 			foreach (Transform k in g.transform.kids.ToArray())
@@ -427,7 +427,6 @@ namespace UnityEngine
 			return v;
 		}
 		public static void SetInt(string key, int value) { Host.Prefs[key] = value; }
-		public static void DeleteAll() { Host.Prefs.Clear(); }
 	}
 
 	public static class Resources

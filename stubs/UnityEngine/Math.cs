@@ -8,12 +8,6 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
-		public float magnitude { get { return (float)System.Math.Sqrt(x * x + y * y); } }
-		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 	}
@@ -52,7 +46,6 @@ namespace UnityEngine
 		}
 		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
 		public static float Magnitude(Vector3 v) { return v.magnitude; }
-		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static float Angle(Vector3 from, Vector3 to)
@@ -162,8 +155,6 @@ namespace UnityEngine
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static Color white { get { return new Color(1f, 1f, 1f); } }
 		public static Color green { get { return new Color(0f, 1f, 0f); } }
-		public static Color black { get { return new Color(0f, 0f, 0f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 		public static bool operator ==(Color x, Color y)
 		{
 			return Vector4.SqrMagnitude(new Vector4(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a)) < 1e-10f;
@@ -194,7 +185,6 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float Infinity = float.PositiveInfinity;
-		public const float PI = (float)System.Math.PI;
 		public static float Sqrt(float f) { return (float)System.Math.Sqrt(f); }
 		public static float Abs(float f) { return System.Math.Abs(f); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
@@ -203,10 +193,6 @@ namespace UnityEngine
 		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static int RoundToInt(float f) { return (int)System.Math.Round(f); }
-		public static bool Approximately(float a, float b)
-		{
-			return Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), float.Epsilon * 8f);
-		}
 	}
 
 	public static class Random
@@ -214,14 +200,12 @@ namespace UnityEngine
 		static System.Random rng = new System.Random(0);
 		public static int seed { set { rng = new System.Random(value); } }
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-		public static float Range(float min, float max) { return min + (max - min) * (rng.Next(0x1000001) / (float)0x1000000); }
 	}
 
 	public struct Ray
 	{
 		public Vector3 origin, direction;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-		public Vector3 GetPoint(float distance) { return origin + direction * distance; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
