@@ -10,32 +10,34 @@ public static class Program
 	public static void Main()
 	{
 		Host.Reset();
+		Host.KeepPrefs(System.IO.Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt"));
 		Scenes.Start();
 		string line;
-		while((line = Console.ReadLine()) != null && line.Trim() != "quit")
+		float x, y;
+		while(!Host.quitRequested && (line = Console.ReadLine()) != null && line.Trim() != "quit")
 		{
 			Console.WriteLine("> " + line);
 			string[] a = line.Trim().Split(' ');
 			string rest = line.Trim().Substring(a[0].Length).Trim();
-			if(a[0] == "tap")
+			if(a[0] == "tap" && a.Length == 3 && Number(a[1], out x) && Number(a[2], out y))
 			{
-				if(a.Length > 2)
-				{
-					Vector3 p = new Vector3(Number(a[1]), Number(a[2]), 0);
-					Drag(p, p);
-				}
-				else if(!Tap(rest))
+				Vector3 p = new Vector3(x, y, 0);
+				Drag(p, p);
+			}
+			else if(a[0] == "tap" && rest != "")
+			{
+				if(!Tap(rest))
 				{
 					Console.WriteLine("nothing named " + rest + " is shown");
 				}
 			}
-			else if(a[0] == "swipe")
+			else if(a[0] == "swipe" && (rest == "left" || rest == "right" || rest == "up"))
 			{
 				Swipe(rest);
 			}
-			else if(a[0] == "press")
+			else if(a[0] == "press" && typeof(MenuManager).GetMethod(rest, Type.EmptyTypes) != null)
 			{
-				typeof(MenuManager).GetMethod(rest).Invoke(Scenes.menu, null);
+				typeof(MenuManager).GetMethod(rest, Type.EmptyTypes).Invoke(Scenes.menu, null);
 				Host.Frame();
 			}
 			else if(a[0] == "key" && rest == "escape")
@@ -43,10 +45,10 @@ public static class Program
 				Host.PressKey(KeyCode.Escape);
 				Host.Frame();
 			}
-			else if(a[0] == "hold")
+			else if(a[0] == "hold" && Number(rest, out x))
 			{
 				Host.SetMouse(Input.mousePosition.x, Input.mousePosition.y, true);
-				Host.Run(Number(rest));
+				Host.Run(x);
 				Host.SetMouse(Input.mousePosition.x, Input.mousePosition.y, false);
 				Host.Frame();
 			}
@@ -55,9 +57,9 @@ public static class Program
 				Host.Type(rest);
 				Host.Frame();
 			}
-			else if(a[0] == "wait")
+			else if(a[0] == "wait" && Number(rest, out x))
 			{
-				Host.Run(Number(rest));
+				Host.Run(x);
 			}
 			else if(a[0] == "show")
 			{
@@ -70,9 +72,9 @@ public static class Program
 		}
 	}
 
-	static float Number(string s)
+	static bool Number(string s, out float f)
 	{
-		return float.Parse(s, CultureInfo.InvariantCulture);
+		return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f);
 	}
 
 	// Press and release over the named object, as the orthographic camera sees it.
@@ -128,7 +130,12 @@ public static class Program
 			if(slider != null) s += ": " + slider.value;
 			if(image != null && image.sprite != null) s += ": " + image.sprite.name;
 			if(source != null) s += source.isPlaying ? ": playing " + source.clip.name + " at " + source.volume : ": silent";
+			if(g.transform.eulerAngles != Vector3.zero) s += ", rotation " + g.transform.eulerAngles;
 			Console.WriteLine(s);
+		}
+		foreach(string control in Host.Controls)
+		{
+			Console.WriteLine("  " + control);
 		}
 		string prefs = "  prefs:";
 		foreach(string key in Host.Prefs.Keys)

@@ -211,9 +211,11 @@ public class FlowTests
 	public void Settings_ShowsPrefabWithClone()
 	{
 		T.Game();
+		PlayerPrefs.SetInt("SCORE_BOARD0", 9);
 		Program.Tap("Settings");
+		Host.Frame();
 		Assert.True(M._SettingsPrefab.activeSelf);
-		Assert.NotNull(GameObject.Find("LeaderBoard(Clone)"));
+		Assert.Equal("9 - - - -", string.Join(" ", Array.ConvertAll(GameObject.Find("LeaderBoard(Clone)").GetComponentsInChildren<TextMesh>(), t => t.text)));
 		M.OnLeaderBoardClicked();
 		Assert.Equal(2, Host.Objects.FindAll(g => g.name == "LeaderBoard(Clone)").Count);
 	}

@@ -13,6 +13,8 @@ namespace UnityEngine
 		public static bool quitRequested;
 		public static List<GameObject> Objects = new List<GameObject>();
 		public static Dictionary<string, int> Prefs = new Dictionary<string, int>();
+		public static List<string> Controls = new List<string>();
+		static string prefsFile;
 
 		internal static List<MonoBehaviour> all = new List<MonoBehaviour>(), pending = new List<MonoBehaviour>();
 		internal static List<Coroutine> routines = new List<Coroutine>();
@@ -43,6 +45,8 @@ namespace UnityEngine
 			doomed.Clear();
 			levels.Clear();
 			Prefs.Clear();
+			Controls.Clear();
+			prefsFile = null;
 			async = null;
 			nextLevel = -1;
 			inFrame = held = wasHeld = quitRequested = false;
@@ -150,6 +154,7 @@ namespace UnityEngine
 			}
 
 			GUI.id = 0;
+			Controls.Clear();
 			foreach (MonoBehaviour b in all.ToArray())
 				if (b.live && b.started)
 					Send(b, "OnGUI");
@@ -193,6 +198,25 @@ namespace UnityEngine
 		public static void PressKey(KeyCode key) { Input.keys.Add(key); }
 		public static void SetTouches(params Touch[] touches) { Input.touches = touches; }
 		public static void Type(string text) { Input.inputString += text; }
+		// Keeps the prefs in a file, one key and value a line, as a device keeps them between starts.
+		public static void KeepPrefs(string path)
+		{
+			prefsFile = path;
+			if (File.Exists(path))
+				foreach (string line in File.ReadAllLines(path))
+					Prefs[line.Split(' ')[0]] = int.Parse(line.Split(' ')[1]);
+		}
+
+		internal static void SavePrefs()
+		{
+			if (prefsFile == null)
+				return;
+			List<string> lines = new List<string>();
+			foreach (KeyValuePair<string, int> p in Prefs)
+				lines.Add(p.Key + " " + p.Value);
+			File.WriteAllLines(prefsFile, lines);
+		}
+
 		public static void SetScreen(int width, int height)
 		{
 			Screen.width = width;
@@ -426,7 +450,11 @@ namespace UnityEngine
 			Host.Prefs.TryGetValue(key, out v);
 			return v;
 		}
-		public static void SetInt(string key, int value) { Host.Prefs[key] = value; }
+		public static void SetInt(string key, int value)
+		{
+			Host.Prefs[key] = value;
+			Host.SavePrefs();
+		}
 	}
 
 	public static class Resources

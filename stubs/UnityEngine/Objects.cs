@@ -47,8 +47,17 @@ namespace UnityEngine
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
 						Object v = f.GetValue(c) as Object, m;
+						Object[] a = f.GetValue(c) as Object[];
 						if ((object)v != null && map.TryGetValue(v, out m))
 							f.SetValue(c, m);
+						else if (a != null)
+						{
+							a = (Object[])a.Clone();
+							for (int i = 0; i < a.Length; i++)
+								if ((object)a[i] != null && map.TryGetValue(a[i], out m))
+									a[i] = m;
+							f.SetValue(c, a);
+						}
 					}
 				}
 			}
