@@ -204,7 +204,10 @@ namespace UnityEngine
 			prefsFile = path;
 			if (File.Exists(path))
 				foreach (string line in File.ReadAllLines(path))
-					Prefs[line.Split(' ')[0]] = int.Parse(line.Split(' ')[1]);
+				{
+					string[] kv = line.Split(' ');
+					Prefs[kv[0]] = int.Parse(kv[1]);
+				}
 		}
 
 		internal static void SavePrefs()

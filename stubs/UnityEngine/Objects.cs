@@ -46,8 +46,9 @@ namespace UnityEngine
 				{
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
-						Object v = f.GetValue(c) as Object, m;
-						Object[] a = f.GetValue(c) as Object[];
+						object value = f.GetValue(c);
+						Object v = value as Object, m;
+						Object[] a = value as Object[];
 						if ((object)v != null && map.TryGetValue(v, out m))
 							f.SetValue(c, m);
 						else if (a != null)
