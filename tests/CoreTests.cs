@@ -8,7 +8,7 @@ using Xunit;
 
 public class CoreTests
 {
-	const string J = "{\"s\":\"a\\\"b\",\"i\":3,\"b\":true,\"l\":[\"x\",1.5]}";
+	const string J = "{\"s\":\"a\\\"b\",\"i\":3,\"b\":true,\"l\":[\"x\",1.5,null]}";
 
 	static void Tap(float x)
 	{
@@ -168,7 +168,7 @@ public class CoreTests
 		d["s"] = "a\"b";
 		d["i"] = 3;
 		d["b"] = true;
-		d["l"] = new ArrayList { "x", 1.5 };
+		d["l"] = new ArrayList { "x", 1.5, null };
 		CultureInfo c = CultureInfo.CurrentCulture;
 		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		string e = JSONObjectExt.encode(d);

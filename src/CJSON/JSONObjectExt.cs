@@ -13,8 +13,8 @@ namespace CJSON
 		}
  		
  		/// <summary>
- 		/// Serialises through jsonObjectify, so a top-level value of an unsupported type comes back
- 		/// as null and print is then called on null.
+ 		/// Serialises through jsonObjectify; null, or a value of an unsupported type, is encoded as
+ 		/// null.
  		/// </summary>
  		public static string encode(object o)
  		{
@@ -32,7 +32,9 @@ namespace CJSON
  		//* this function converts all kind of object to the equivalent JSON-OBJECT object
  		public static JSONObject jsonObjectify(object o)
  		{
- 			JSONObject jsonObj = null;
+ 			JSONObject jsonObj = new JSONObject { type = JSONObject.Type.NULL };
+ 			if(o == null)
+ 				return jsonObj;
  			if(o.GetType() == typeof(string))
 			{
 				jsonObj = new JSONObject { type = JSONObject.Type.STRING };
