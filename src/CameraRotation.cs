@@ -17,9 +17,9 @@ public class CameraRotation : MonoBehaviour {
 		if(PlayerScript.e_touch_status == e_swipeStatus.E_UP)
 		{
 			if(RotationCounter >0)
-				RotationCounter -= Time.deltaTime * speed;
+				RotationCounter = Mathf.Max(RotationCounter - Time.deltaTime * speed, 0);
 			if(RotationCounter <0)
-				RotationCounter += Time.deltaTime * speed;
+				RotationCounter = Mathf.Min(RotationCounter + Time.deltaTime * speed, 0);
 			
 			transform.eulerAngles = new Vector3(317,0,RotationCounter);
 			

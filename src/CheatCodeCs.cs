@@ -84,7 +84,7 @@ public class CheatCodeCs : MonoBehaviour {
 		if(mb_EnableCheatCode==true && mb_IsCorrectPass == true)
 		{
 			// These fields are written in the 320 by 480 layout and scaled to the screen.
-			GUI.TextField (ResolutionHelper(new Rect(200f, 0.0f, 100f, 50f)), "Enter your Desire Score",6, m_guistyle);
+			GUI.TextField (ResolutionHelper(new Rect(200f, 0.0f, 100f, 50f)), "Enter your Desire Score", m_guistyle);
 		
 			mstr_enter_number =GUI.TextField (ResolutionHelper(new Rect(200f,50f,100f,50f)), mstr_enter_number);
 			

@@ -37,6 +37,9 @@ public class PausePopUpItemManager : GUIItemsManager {
 	/// </summary>
 	void movePopUpToBackGround()
 	{
+		// A press while the slide still runs is ignored.
+		if (mMoveToBackGroundObj)
+			return;
 		// A fresh host for the actions; afterMoveToBackGround destroys it once the slide ends,
 		// leaving the popup object in place.
 		mMoveToBackGroundObj = new GameObject ();
