@@ -14,6 +14,7 @@ public static class Program
 		Scenes.Start();
 		string line;
 		float x, y;
+		System.Reflection.MethodInfo handler;
 		while(!Host.quitRequested && (line = Console.ReadLine()) != null && line.Trim() != "quit")
 		{
 			Console.WriteLine("> " + line);
@@ -35,9 +36,9 @@ public static class Program
 			{
 				Swipe(rest);
 			}
-			else if(a[0] == "press" && typeof(MenuManager).GetMethod(rest, Type.EmptyTypes) != null)
+			else if(a[0] == "press" && (handler = typeof(MenuManager).GetMethod(rest, Type.EmptyTypes)) != null)
 			{
-				typeof(MenuManager).GetMethod(rest, Type.EmptyTypes).Invoke(Scenes.menu, null);
+				handler.Invoke(Scenes.menu, null);
 				Host.Frame();
 			}
 			else if(a[0] == "key" && rest == "escape")
