@@ -37,7 +37,7 @@ void Start ()
 	for (int i=0;i<filters.Length;i++)
 	{
 		MeshFilter filter = (MeshFilter)filters[i];
-		Renderer curRenderer = (Renderer) filters[i].renderer;
+		Renderer curRenderer = filters[i].renderer;
 		MeshCombineUtility.MeshInstance instance = new MeshCombineUtility.MeshInstance ();
 		instance.mesh = filter.sharedMesh;
 		// Disabled renderers and filters without a mesh are left as they are.

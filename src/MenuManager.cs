@@ -60,7 +60,7 @@ public class MenuManager: ButtonManager {
 			mg_player.GetComponent<playermovement>().StartGame();
 		}
 
-		float f_screenRatio = (float)Screen.width/(float)Screen.height;
+		float f_screenRatio = (float)Screen.width/Screen.height;
 
 		float f_cureectPOs = 1;
 

@@ -35,7 +35,7 @@ public class iOS_AdjustSize : MonoBehaviour {
 	private void AdjustSize()
 	{
 		// get the screen aspect ratio 
-		float screen_factor = ((float)Screen.width)/((float)Screen.height) ;
+		float screen_factor = (float)Screen.width/Screen.height ;
 		// The bands cover ratios near 16:9, 3:2 and 4:3; any other ratio keeps both factors at 1
 		// and leaves the transform unchanged.
 		if(mb_isLandScapeMode)

@@ -38,7 +38,7 @@ namespace CJSON
  			if(o.GetType() == typeof(string))
 			{
 				jsonObj = new JSONObject { type = JSONObject.Type.STRING };
-				jsonObj.str = (string)o as String;				
+				jsonObj.str = (string)o;				
 			}
 			else if(o.GetType() == typeof(ArrayList))
 			{
