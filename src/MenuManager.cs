@@ -254,8 +254,7 @@ public class MenuManager: ButtonManager {
 		Debug.Log ("Leader board clicked");
 		ButtonSoundManagerCs.Instance.PlayBtnSound();
 		_SettingsPrefab.gameObject.SetActive(true);
-		GameObject g_Clone;
-		g_Clone = Instantiate(_SettingsPrefab) as GameObject;
+		Instantiate(_SettingsPrefab);
 	}
 	//-------------Rate Interface------------
 	public void OnRateButtonClicked()
@@ -301,8 +300,7 @@ public class MenuManager: ButtonManager {
 			print ("SettingbTN pressed");
 			ButtonSoundManagerCs.Instance.PlayBtnSound();
 			_SettingsPrefab.gameObject.SetActive(true);
-			GameObject g_Clone;
-			g_Clone = Instantiate(_SettingsPrefab) as GameObject;
+			Instantiate(_SettingsPrefab);
 		}
 		else if(item.name == "Btn_Removeads")
 		{

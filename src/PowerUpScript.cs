@@ -18,8 +18,7 @@ public 	GameObject WavePrefab;
 	void GenerateWave()
 	{
 		GameObject _wave = Instantiate(WavePrefab) as GameObject;
-		Vector3 _power = transform.position;
-		_wave.transform.position = new Vector3(_power.x,_power.y,_power.z);
+		_wave.transform.position = transform.position;
 		int randColor = Random.Range(0,WaveColors.Length);
 		_wave.renderer.material.color = WaveColors[randColor];
 		
