@@ -19,14 +19,14 @@ private Transform player;
 		This.position = Vector3.MoveTowards(This.position, player.position, speed * Time.deltaTime);
 		// Uses the angle between the two position vectors measured from the origin, not their
 		// distance.
-		float distance = Vector3.Angle(player.position, transform.position);
+		float angle = Vector3.Angle(player.position, transform.position);
 		if(player.transform.position.y>This.position.y)
 		{
-		transform.localEulerAngles  = new Vector3(distance+210,270,90);
+		transform.localEulerAngles  = new Vector3(angle+210,270,90);
 		}
 		else
 		{
-			transform.localEulerAngles  = new Vector3(distance-210,270,90);
+			transform.localEulerAngles  = new Vector3(angle-210,270,90);
 		}
 	}
 	public void ResetPosition()
