@@ -242,7 +242,7 @@ public static class Scenes
 		leaderBoard.LeaderBoard = board;
 		leaderBoard.Mainmenu = menuScene;
 		leaderBoard._scoreboard = new TextMesh[5];
-		for(int i = 0; i < 5; i++)
+		for(int i = 0; i < leaderBoard._scoreboard.Length; i++)
 		{
 			leaderBoard._scoreboard[i] = Add("Score" + i, 0, 3 - i, -5, board).AddComponent<TextMesh>();
 		}
